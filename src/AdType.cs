@@ -1,0 +1,5 @@
+public enum AdType
+{
+    Video        = 0,
+    Interstitial = 1,
+}

@@ -1,0 +1,15 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.AsyncLoader.Commands
+{
+    public class HideAsyncLoaderCommand : HCommand
+    {
+        [Inject]
+        private IAsyncLoaderModel asyncLoader;
+        
+        public override void Execute()
+        {
+            asyncLoader.TryHide();
+        }
+    }
+}

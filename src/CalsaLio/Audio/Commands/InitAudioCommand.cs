@@ -1,0 +1,16 @@
+using CalsaLio.Audio.API;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Audio.Commands
+{
+    public class InitAudioCommand : HCommand
+    {
+        [Inject]
+        private IAudioSettingsModel audioSettingsModel;
+        
+        public override void Execute()
+        {
+            audioSettingsModel.Init();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace CalsaLio.Audio.Commands
+{
+    public class RestoreMusicAfterAdCommand : HAdSoundCommand
+    {
+        public override void Execute()
+        {
+            RestoreMusic();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Refreshes the currency bonus status; this runs each time a game ends.
+ */
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy.Bonuses.Currency.Commands
+{
+	public class RefreshCurrencyBonusStatusCommad : HCommand
+	{
+		[Inject]
+		private ICurrencyBonusModel currencyBonus;
+		
+		public override void Execute() => currencyBonus.RefreshStatus();
+	}
+}
