@@ -43,6 +43,10 @@ namespace UnityEngine
         internal static bool IsSerialized(FieldInfo f) =>
             !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType);
 
+        // Serializable classes need no parameterless constructor, as in the engine.
+        internal static object New(Type t) => t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null || t.IsValueType
+            ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+
         internal static bool Serializable(Type t)
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
@@ -90,7 +94,7 @@ namespace UnityEngine
                 return list;
             }
             if (v.ValueKind != JsonValueKind.Object || !Serializable(t)) return existing;
-            object obj = existing ?? Activator.CreateInstance(t, true);
+            object obj = existing ?? New(t);
             Populate(v, obj);
             return obj;
         }

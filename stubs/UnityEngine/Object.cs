@@ -123,7 +123,7 @@ namespace UnityEngine
                 return true;
             }
             if (value is Delegate || !(IsEngine(type) || JsonUtility.Serializable(type))) return false;
-            map[value] = copy = Activator.CreateInstance(type, true);
+            map[value] = copy = JsonUtility.New(type);
             CopyFields(value, copy, map);
             return true;
         }

@@ -83,6 +83,7 @@ namespace CalsaLio.Core
 				.To<BindAdsCommand>()
 				.To<BindGameSignalsCommand>()
 				.To<BindCoreEconomyCommand>()
+				.To<BindCurrencyViewsCommand>()
 				.InSequence();
 
 			// Post-context bindings

@@ -9,7 +9,7 @@ namespace CalsaLio.Strange
 {
     public class HContextView<T> : ContextView where T : HContext
     {
-        protected virtual void Awake() => Activator.CreateInstance(typeof(T), this);
+        protected virtual void Awake() => Activator.CreateInstance(typeof(T), new object[] { this });
 
         protected virtual void Start()
         {

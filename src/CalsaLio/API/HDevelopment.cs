@@ -1,0 +1,23 @@
+/*
+ * Named actions that the game offers for development, such as cheats; a dev menu (or the host) runs
+ * them by name. Adding a name again replaces its action.
+ */
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using UnityEngine.Events;
+
+namespace CalsaLio.API
+{
+    public class HDevelopment
+    {
+        private readonly Dictionary<string, UnityAction> customDevActions = new Dictionary<string, UnityAction>();
+
+        public IReadOnlyDictionary<string, UnityAction> CustomDevActions => customDevActions;
+
+        [PublicAPI]
+        public void AddCustomDevAction(string name, UnityAction action) => customDevActions[name] = action;
+
+        [PublicAPI]
+        public void RemoveCustomDevAction(string name) => customDevActions.Remove(name);
+    }
+}

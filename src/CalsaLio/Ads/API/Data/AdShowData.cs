@@ -1,0 +1,15 @@
+/*
+ * The placement of an ad that the provider reports on.
+ */
+namespace CalsaLio.Ads.API.Data
+{
+    public class AdShowData
+    {
+        public readonly AdPlacement placement;
+
+        public AdShowData(AdPlacement placement)
+        {
+            this.placement = placement;
+        }
+    }
+}

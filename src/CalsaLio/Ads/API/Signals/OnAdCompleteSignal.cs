@@ -1,0 +1,11 @@
+/*
+ * Signal carrying the placement and result of a fullscreen ad that ended.
+ */
+using CalsaLio.Ads.API.Data;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Ads.API.Signals
+{
+    public class OnAdCompleteSignal : HSignal<AdResultData>
+    { }
+}

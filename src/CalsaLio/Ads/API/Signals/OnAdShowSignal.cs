@@ -1,0 +1,10 @@
+/*
+ * Payload-free signal dispatched when a fullscreen ad starts showing.
+ */
+using CalsaLio.Strange;
+
+namespace CalsaLio.Ads.API.Signals
+{
+    public class OnAdShowSignal : HSignal
+    { }
+}

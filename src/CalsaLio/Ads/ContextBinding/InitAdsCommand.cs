@@ -1,0 +1,15 @@
+/*
+ * Hooks the fullscreen ads model to its provider's callbacks.
+ */
+using CalsaLio.Ads.API.Models;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Ads.ContextBinding
+{
+    public class InitAdsCommand : HCommand
+    {
+        [Inject] private IFullscreenAdsModel fullscreenAdsModel;
+
+        public override void Execute() => fullscreenAdsModel.ResetCallbacks();
+    }
+}
