@@ -51,11 +51,12 @@ namespace UnityEngine
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.BeginFrame();
-            var live = LiveBehaviours();
-            RunStarts(live);
-            Broadcast(live, "FixedUpdate");
+            RunStarts();
+            Broadcast(LiveBehaviours(), "FixedUpdate");
+            RunStarts();
             Physics2D.Simulate();
-            RunStarts(live = LiveBehaviours());
+            RunStarts();
+            var live = LiveBehaviours();
             Broadcast(live, "Update");
             var due = invokes.FindAll(i => i.time <= Time.time);
             invokes.RemoveAll(i => i.time <= Time.time);
@@ -83,14 +84,19 @@ namespace UnityEngine
             return live;
         }
 
-        static void RunStarts(List<MonoBehaviour> live)
+        // Every live behaviour gets Start before the next message, those that a Start brings to life too.
+        static void RunStarts()
         {
-            foreach (var m in live)
-                if (m.enabledCalled && !m.started)
-                {
-                    m.started = true;
-                    if (Send(m, "Start") is IEnumerator routine) m.StartCoroutine(routine);
-                }
+            for (bool any = true; any;)
+            {
+                any = false;
+                foreach (var m in LiveBehaviours())
+                    if (m.enabledCalled && !m.started && !m.destroyed)
+                    {
+                        any = m.started = true;
+                        if (Send(m, "Start") is IEnumerator routine) m.StartCoroutine(routine);
+                    }
+            }
         }
 
         // To those live, enabled and started; one made during the frame waits for the next.

@@ -19,6 +19,7 @@ namespace UnityEngine
     {
         public Keyframe[] keys = new Keyframe[0];
 
+        public AnimationCurve() { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
         public int length => keys.Length;
