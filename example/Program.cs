@@ -1,7 +1,7 @@
 /*
  * The start: plays the engine's part for the game from the command line. It registers the prefabs and scenes,
  * loads "Core", runs frames of 1/60 s and feeds the game the input lines read from standard input:
- *   tap | wait SECONDS | click NAME | key escape | ad finished|skipped|failed | send pause|resume|restart
+ *   tap | wait SECONDS | click NAME | key escape | ad finished|skipped|failed | send pause|resume|restart|clear
  *   dev NAME | status
  * PlayerPrefs are kept in the file named by the first argument (or ORBIA_PREFS, else ./orbia-prefs.json),
  * so a second launch sees the first one's best score and sessions. ORBIA_SEED sets the random seed.
@@ -17,6 +17,7 @@ using CalsaLio.Core;
 using CalsaLio.Core.Signals;
 using CalsaLio.GameplayUI.Continue;
 using CalsaLio.Score;
+using CalsaLio.Settings.ClearData;
 using CalsaLio.Strange;
 using CalsaLio.Windows;
 using Orbia;
@@ -120,13 +121,18 @@ namespace Example
             Host.Step(FRAME);
         }
 
-        // The signals that the game's pause and game-over screens (not part of this code) would send.
+        // The signals that the game's pause, game-over and settings screens (not part of this code) would send; the
+        // restart button also asks for the interstitial.
         private static void Send(string signal)
         {
             Type type = signal == "pause" ? typeof(GamePauseSignal)
                 : signal == "resume" ? typeof(GameResumeSignal)
                 : signal == "restart" ? typeof(GameRestartSignal)
+                : signal == "clear" ? typeof(ClearDataSignal)
                 : throw new ArgumentException("unknown signal: " + signal);
+
+            if (type == typeof(GameRestartSignal))
+                GameController.Ref.PlayInterstitialAd();
 
             ((HSignal)HContext.GetContext<CoreContext>().injectionBinder.GetInstance(type)).Dispatch();
         }
