@@ -51,7 +51,7 @@ namespace Example
                 Console.WriteLine("> " + line);
                 try
                 {
-                    Run(line.Split(new[] { ' ' }, 2));
+                    Execute(line);
                 }
                 catch (Exception exception)
                 {
@@ -61,6 +61,9 @@ namespace Example
 
             PlayerPrefs.Save();
         }
+
+        // One input line, as the start reads it (the tests drive the game by the same lines).
+        public static void Execute(string line) => Run(line.Split(new[] { ' ' }, 2));
 
         private static void Run(string[] command)
         {

@@ -52,10 +52,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Input.BeginFrame();
             RunStarts();
-            Broadcast(LiveBehaviours(), "FixedUpdate");
-            RunStarts();
-            Physics2D.Simulate();
-            RunStarts();
+            if (Time.deltaTime > 0f) // no fixed step, and so no physics, while time stands still
+            {
+                Broadcast(LiveBehaviours(), "FixedUpdate");
+                RunStarts();
+                Physics2D.Simulate();
+                RunStarts();
+            }
             var live = LiveBehaviours();
             Broadcast(live, "Update");
             var due = invokes.FindAll(i => i.time <= Time.time);
