@@ -12,7 +12,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
             public Dictionary<string, string> strings = new Dictionary<string, string>();
         }
 
@@ -36,7 +35,6 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => Data.ints.TryGetValue(key, out int v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Data.floats.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Data.strings.TryGetValue(key, out string v) ? v : defaultValue;
 
         public static void SetInt(string key, int value)
@@ -45,31 +43,23 @@ namespace UnityEngine
             store.ints[key] = value;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            DeleteKey(key);
-            store.floats[key] = value;
-        }
-
         public static void SetString(string key, string value)
         {
             DeleteKey(key);
             store.strings[key] = value;
         }
 
-        public static bool HasKey(string key) => Data.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
+        public static bool HasKey(string key) => Data.ints.ContainsKey(key) || store.strings.ContainsKey(key);
 
-        public static void DeleteKey(string key)
+        static void DeleteKey(string key)
         {
             Data.ints.Remove(key);
-            store.floats.Remove(key);
             store.strings.Remove(key);
         }
 
         public static void DeleteAll()
         {
             Data.ints.Clear();
-            store.floats.Clear();
             store.strings.Clear();
         }
 
