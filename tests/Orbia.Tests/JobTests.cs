@@ -387,7 +387,7 @@ namespace Orbia.Tests
         }
 
         [Fact]
-        public void ClearData_WipesTheSavedValues_AndStartsTheModelsAgain()
+        public void ClearData_WipesTheSavedValues_AndStartsTheModelsAgain_TheBackKeyStillCloses()
         {
             using (var game = new Game(() => PlayerPrefs.SetInt("CalsaLio.Score.BestScore", 9)))
             {
@@ -399,6 +399,8 @@ namespace Orbia.Tests
 
                 game.Run("click RetentionBonusButton", "wait 0.5");
                 Assert.Equal(50, HApi.Economy.GetSoftCurrency());
+                game.Run("key escape", "wait 0.5");
+                Assert.Null(Game.Find<RetentionBonusWindow>());
             }
         }
 

@@ -1,13 +1,16 @@
 /*
- * Stops every coroutine that CoroutineManager runs.
+ * Stops the coroutines that the clear starts again: the retention bonus timer, which ClearModelsCommand
+ * restarts with the model.
  */
+using CalsaLio.Economy.Bonuses.Api;
 using CalsaLio.Strange;
-using CalsaLio.Utils;
 
 namespace CalsaLio.Settings.ClearData
 {
     public class ClearCoroutinesCommand : HCommand
     {
-        public override void Execute() => CoroutineManager.StopAllCoroutines();
+        [Inject] private IRetentionBonusModel retentionBonus;
+
+        public override void Execute() => retentionBonus.StopTimer();
     }
 }

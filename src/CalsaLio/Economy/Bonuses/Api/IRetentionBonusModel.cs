@@ -12,6 +12,7 @@ namespace CalsaLio.Economy.Bonuses.Api
         int ClaimedCount { get; set; }
 
         void Init();
+        void StopTimer();
         void Refresh(bool bonusChanged);
         bool IsItemInBonus(CustomizationID id);
         void Collect();

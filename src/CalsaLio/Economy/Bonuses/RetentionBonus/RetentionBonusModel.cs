@@ -28,6 +28,7 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
         [Inject] private RetentionBonusCollectedSignal collectedSignal;
 
         private RetentionBonusConfig config;
+        private Coroutine timer;
 
         public IBonusData Current => Bonus;
 
@@ -53,9 +54,11 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
         public void Init()
         {
             config = configService.GetConfig<RetentionBonusConfig>();
-            CoroutineManager.StartCoroutine(UpdateTimer());
+            timer = CoroutineManager.StartCoroutine(UpdateTimer());
             Refresh(true);
         }
+
+        public void StopTimer() => CoroutineManager.StopCoroutine(timer);
 
         /// <summary>
         /// Announces the time left, and that the reward on offer may have changed when bonusChanged is true.
