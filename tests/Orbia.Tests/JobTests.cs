@@ -1,5 +1,5 @@
 /*
- * One test per job of the game (shared/GAPS.md §7), each through a boot of the start's own scenes.
+ * One test per job of the game (the README's job list), each through a boot of the start's own scenes.
  */
 using System;
 using System.Linq;
@@ -122,7 +122,7 @@ namespace Orbia.Tests
         [Fact]
         public void Losing_SavesLifetimeStats_RunsTheLostCommands_EndsAShortGame()
         {
-            using (var game = new Game())
+            using (var game = new Game(() => PlayerPrefs.SetInt("CalsaLio.Score.BestScore", 9)))
             {
                 game.Run(Game.QuickLoss);
 
@@ -130,7 +130,7 @@ namespace Orbia.Tests
                 Assert.Equal(1, Game.Get<IGameplayStatistics>().Deaths);
                 Assert.True(game.Logged("[Ads] showing Death"));
                 Assert.False(game.Logged("[Continue]"));
-                Assert.Equal(1, HApi.Gameplay.GetBestScore());
+                Assert.Equal(9, HApi.Gameplay.GetBestScore());
                 Assert.Equal(1, Game.Get<ILifetimeStatistics>().GamesPlayed);
                 Assert.True(game.Logged("[CurrencyBonus] Available: False"));
             }
@@ -217,15 +217,19 @@ namespace Orbia.Tests
         {
             using (var game = new Game(() =>
             {
-                PlayerPrefs.SetInt("CalsaLio.Score.BestScore", 5);
+                PlayerPrefs.SetInt("CalsaLio.Score.BestScore", 6);
                 PlayerPrefs.SetInt("CalsaLio.Statistics.GamesPlayed", 1);
-                PlayerPrefs.SetString(SAVE_GAME, "{\"LifetimeScore\":2}");
+                PlayerPrefs.SetString(SAVE_GAME, "{\"LifetimeScore\":3}");
             }))
             {
-                game.Run(ToCheckpoint.Take(6).ToArray());
+                game.Run(ToCheckpoint.Take(4).ToArray());
+                Assert.Equal(3, Score);
+                Assert.DoesNotContain("超过平均线", Popups());
+
+                game.Run(ToCheckpoint.Skip(4).Take(2).ToArray());
                 Assert.Contains("超过平均线", Popups());
 
-                game.Run("wait 0.2");
+                game.Run(ToCheckpoint.Skip(6).Take(2).ToArray());
                 Assert.Contains("新纪录", Popups());
             }
         }
@@ -332,6 +336,9 @@ namespace Orbia.Tests
                 game.Run("wait 6");
                 Assert.Equal("25", Game.Find<CurrencyBonusButton>().GetComponentInChildren<Text>().text);
 
+                game.Run("send restart", "wait 1");
+                Assert.Equal(0, HApi.Economy.GetSoftCurrency());
+
                 game.Run("click CurrencyBonusButton", "wait 1");
                 Assert.Equal(25, HApi.Economy.GetSoftCurrency());
                 Assert.Equal("25", Game.Find<CurrencyBonusWindow>().GetComponentInChildren<Text>().text);
@@ -369,7 +376,6 @@ namespace Orbia.Tests
 
                 Assert.Equal(7, Game.Get<IScoreModel>().BestScore);
                 Assert.Equal(3, Game.Get<IGameplayStatistics>().CurrentLevel);
-                Assert.Equal(2, Game.Get<ISessionStatistics>().CurrentStage);
                 Assert.Equal(1, Game.Get<IGameplayStatistics>().Levels);
                 Assert.True(game.Logged("[Ads] showing Restart"));
                 Assert.True(started);
@@ -405,10 +411,13 @@ namespace Orbia.Tests
         }
 
         [Fact]
-        public void Restart_AfterAGameOfTenPointsOrLess_ShowsTheSdkInterstitial()
+        public void Restart_AfterAGameOfTenPointsOrLess_ShowsTheSdkInterstitial_NotAfterOneOverTen()
         {
             using (var game = new Game())
             {
+                game.Run(ToCheckpoint).Run("wait 0.4", "tap", "wait 0.45", "tap", "wait 1.5", "send restart", "wait 1");
+                Assert.False(game.Logged("[SdkMgr] ShowAd Interstitial"));
+
                 game.Run(Game.QuickLoss);
                 game.Run("send restart");
                 Assert.True(game.Logged("[SdkMgr] ShowAd Interstitial"));

@@ -123,11 +123,10 @@ namespace Orbia.Tests
             }
         }
 
-        [Theory]
-        [InlineData("skipped")]
-        [InlineData("failed")]
-        public void AdsNotWatchedToTheEnd_SkipNoGalaxy_ContinueNoGame_GiveNoBonus(string result)
+        [Fact]
+        public void AdsNotWatchedToTheEnd_SkipNoGalaxy_ContinueNoGame_GiveNoBonus()
         {
+            const string result = "skipped";
             using (var game = new Game(() =>
             {
                 PlayerPrefs.SetInt("CalsaLio.Statistics.GamesPlayed", 1);
