@@ -1,6 +1,3 @@
-/*
- * One named parameter of an analytics event.
- */
 namespace CalsaLio.API
 {
     public struct AnalyticsParamData

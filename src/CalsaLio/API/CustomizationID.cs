@@ -1,7 +1,3 @@
-/*
- * Names a customization item within its category, e.g. the skin "classic" of the category "skins".
- * A struct, so two IDs with the same category and item are equal.
- */
 using System;
 
 namespace CalsaLio.API

@@ -1,7 +1,3 @@
-/*
- * Entry point of the framework for the game's scripts. InitHApiCommand sets the four parts when the
- * root context starts.
- */
 namespace CalsaLio.API
 {
     public static class HApi

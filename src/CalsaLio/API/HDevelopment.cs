@@ -1,7 +1,3 @@
-/*
- * Named actions that the game offers for development, such as cheats; a dev menu (or the host) runs
- * them by name. Adding a name again replaces its action.
- */
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine.Events;

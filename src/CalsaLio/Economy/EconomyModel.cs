@@ -18,9 +18,14 @@ namespace CalsaLio.Economy
         private const string UNLOCKED_PREF = "CalsaLio.Economy.Unlocked.";
         private const string ACTIVE_PREF = "CalsaLio.Economy.Active.";
 
-        [Inject] private OnSoftCurrencySignal onSoftCurrencySignal;
-        [Inject] private OnCustomizationUnlockedSignal onCustomizationUnlockedSignal;
-        [Inject] private OnCustomizationActivatedSignal onCustomizationActivatedSignal;
+        [Inject]
+        private OnSoftCurrencySignal onSoftCurrencySignal;
+
+        [Inject]
+        private OnCustomizationUnlockedSignal onCustomizationUnlockedSignal;
+
+        [Inject]
+        private OnCustomizationActivatedSignal onCustomizationActivatedSignal;
 
         public int SoftCurrency
         {

@@ -7,7 +7,8 @@ namespace CalsaLio.Economy
 {
     public class InitEconomyCommand : HCommand
     {
-        [Inject] private IEconomyModel economy;
+        [Inject]
+        private IEconomyModel economy;
 
         public override void Execute() => economy.Init();
     }

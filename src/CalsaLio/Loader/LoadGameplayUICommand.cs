@@ -8,6 +8,8 @@ namespace CalsaLio.Loader
 {
     public class LoadGameplayUICommand : HCommand
     {
-        public override void Execute() => SceneManager.LoadScene("GameplayUI", LoadSceneMode.Additive);
+        private const string GAMEPLAY_UI_SCENE = "GameplayUI";
+
+        public override void Execute() => SceneManager.LoadScene(GAMEPLAY_UI_SCENE, LoadSceneMode.Additive);
     }
 }

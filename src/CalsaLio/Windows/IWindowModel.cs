@@ -1,12 +1,7 @@
-/*
- * The stack of open windows: shows and hides them and keeps the fade behind the top one.
- */
 using UnityEngine;
 
-namespace CalsaLio.Windows
-{
-    public interface IWindowModel
-    {
+namespace CalsaLio.Windows{
+    public interface IWindowModel{
         Transform WindowsParent { get; }
 
         void Init();

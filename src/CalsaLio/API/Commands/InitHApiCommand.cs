@@ -1,6 +1,3 @@
-/*
- * Builds the four HApi parts over the context's bindings, disposing the parts built before.
- */
 using System;
 using CalsaLio.Strange;
 using strange.extensions.injector.api;

@@ -1,8 +1,3 @@
-/*
- * Registers the ad signals, the provider service and the ad models as cross-context singletons. An ad
- * that starts mutes the music; one that ends restores it and may collect the currency bonus. The custom
- * ad signal shows the custom ad.
- */
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.API.Signals;
 using CalsaLio.Ads.Implementation.Commands;

@@ -1,6 +1,3 @@
-/*
- * Hooks the fullscreen ads model to its provider's callbacks.
- */
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Strange;
 

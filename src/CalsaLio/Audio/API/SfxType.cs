@@ -1,6 +1,3 @@
-/*
- * The sound effects that SfxClipsConfig maps to clips.
- */
 namespace CalsaLio.Audio.API
 {
     public enum SfxType

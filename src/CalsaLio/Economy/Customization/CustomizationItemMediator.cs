@@ -9,8 +9,11 @@ namespace CalsaLio.Economy.Customization
 {
     public class CustomizationItemMediator : HButtonMediator<CustomizationItemButton>
     {
-        [Inject] private IEconomyModel economy;
-        [Inject] private OnCustomizationUnlockFailedSignal onCustomizationUnlockFailedSignal;
+        [Inject]
+        private IEconomyModel economy;
+
+        [Inject]
+        private OnCustomizationUnlockFailedSignal onCustomizationUnlockFailedSignal;
 
         protected override void OnClick()
         {

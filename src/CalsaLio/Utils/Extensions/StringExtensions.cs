@@ -1,10 +1,5 @@
-/*
- * string.IsNullOrEmpty as an extension method.
- */
-namespace CalsaLio.Utils.Extensions
-{
-    public static class StringExtensions
-    {
-        public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
-    }
+namespace CalsaLio.Utils.Extensions{
+	public static class StringExtensions{
+		public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
+	}
 }

@@ -1,14 +1,9 @@
-/*
- * Invokes an action only when it has listeners, so events need no null check.
- */
 using UnityEngine.Events;
 
-namespace CalsaLio.Utils.Extensions
-{
-    public static class UnityActionExtensions
-    {
-        public static void Dispatch(this UnityAction action) => action?.Invoke();
+namespace CalsaLio.Utils.Extensions{
+	public static class UnityActionExtensions{
+		public static void Dispatch(this UnityAction action) => action?.Invoke();
 
-        public static void Dispatch<T>(this UnityAction<T> action, T value) => action?.Invoke(value);
-    }
+		public static void Dispatch<T>(this UnityAction<T> action, T value) => action?.Invoke(value);
+	}
 }

@@ -1,22 +1,16 @@
-/*
- * Serializable float range; GetRandomValue picks a value between min and max.
- */
 using UnityEngine;
 
-namespace CalsaLio.Utils.MinMaxRange
-{
-    [System.Serializable]
-    public class MinMaxFloat
-    {
-        public float min;
-        public float max;
+namespace CalsaLio.Utils.MinMaxRange{
+	[System.Serializable]
+	public class MinMaxFloat{
+		public float min;
+		public float max;
 
-        public MinMaxFloat(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
+		public MinMaxFloat(float min, float max){
+			this.min = min;
+			this.max = max;
+		}
 
-        public float GetRandomValue() => Random.Range(min, max);
-    }
+		public float GetRandomValue() => Random.Range(min, max);
+	}
 }

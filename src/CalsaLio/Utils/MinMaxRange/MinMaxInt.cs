@@ -1,22 +1,16 @@
-/*
- * Serializable int range; GetRandomValue picks a value from min to max, both included.
- */
 using UnityEngine;
 
-namespace CalsaLio.Utils.MinMaxRange
-{
-    [System.Serializable]
-    public class MinMaxInt
-    {
-        public int min;
-        public int max;
+namespace CalsaLio.Utils.MinMaxRange{
+	[System.Serializable]
+	public class MinMaxInt{
+		public int min;
+		public int max;
 
-        public MinMaxInt(int min, int max)
-        {
-            this.min = min;
-            this.max = max;
-        }
+		public MinMaxInt(int min, int max){
+			this.min = min;
+			this.max = max;
+		}
 
-        public int GetRandomValue() => Random.Range(min, max + 1);
-    }
+		public int GetRandomValue() => Random.Range(min, max + 1);
+	}
 }

@@ -1,6 +1,3 @@
-/*
- * How a shown ad of a placement ended.
- */
 namespace CalsaLio.Ads.API.Data
 {
     public class AdResultData

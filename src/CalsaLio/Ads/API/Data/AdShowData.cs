@@ -1,6 +1,3 @@
-/*
- * The placement of an ad that the provider reports on.
- */
 namespace CalsaLio.Ads.API.Data
 {
     public class AdShowData

@@ -1,6 +1,3 @@
-/*
- * Signal carrying the placement and result of a fullscreen ad that ended.
- */
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Strange;
 

@@ -1,6 +1,3 @@
-/*
- * Asks for the custom rewarded ad; the callback learns whether it was watched to the end.
- */
 using CalsaLio.Strange;
 using UnityEngine.Events;
 

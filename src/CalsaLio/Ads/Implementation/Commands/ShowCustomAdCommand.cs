@@ -1,7 +1,3 @@
-/*
- * Shows the custom rewarded ad for ShowCustomAdSignal and answers its callback: true only when the
- * ad was watched to the end.
- */
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.Implementation.Models;
 using CalsaLio.Strange;

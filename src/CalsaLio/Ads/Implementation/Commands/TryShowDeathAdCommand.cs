@@ -1,6 +1,3 @@
-/*
- * Shows the death ad, when one is ready, as a game is lost.
- */
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Strange;

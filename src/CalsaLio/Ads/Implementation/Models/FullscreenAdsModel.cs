@@ -1,7 +1,3 @@
-/*
- * Fullscreen ads through the provider service. A shown ad dispatches OnAdShowSignal; the provider's
- * completion is relayed as OnAdComplete once ResetCallbacks has hooked it.
- */
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.API.Signals;

@@ -1,7 +1,3 @@
-/*
- * Shows a fullscreen ad and calls back once it is over: with its result when it ends, or at once with
- * Failed when no ad of the placement can be shown.
- */
 using System;
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;

@@ -10,9 +10,14 @@ namespace CalsaLio.Economy.Bonuses.Currency
 {
     public class CurrencyBonusMediator : HButtonMediator<CurrencyBonusButton>
     {
-        [Inject] private ICurrencyBonusModel currencyBonus;
-        [Inject] private IFullscreenAdsModel fullscreenAdsModel;
-        [Inject] private OnCurrencyBonusStatusSignal onCurrencyBonusStatusSignal;
+        [Inject]
+        private ICurrencyBonusModel currencyBonus;
+
+        [Inject]
+        private IFullscreenAdsModel fullscreenAdsModel;
+
+        [Inject]
+        private OnCurrencyBonusStatusSignal onCurrencyBonusStatusSignal;
 
         public override void OnRegister()
         {

@@ -15,11 +15,20 @@ namespace CalsaLio.Economy.Bonuses.Currency
     {
         private const string LAST_BONUS_GAME_PREF = "CalsaLio.CurrencyBonus.LastBonusGame";
 
-        [Inject] private IConfigService configService;
-        [Inject] private IGameplayStatistics gameplayStatistics;
-        [Inject] private ILifetimeStatistics lifetimeStatistics;
-        [Inject] private OnCurrencyBonusStatusSignal onCurrencyBonusStatusSignal;
-        [Inject] private CollectCurrencyBonusSignal collectCurrencyBonusSignal;
+        [Inject]
+        private IConfigService configService;
+
+        [Inject]
+        private IGameplayStatistics gameplayStatistics;
+
+        [Inject]
+        private ILifetimeStatistics lifetimeStatistics;
+
+        [Inject]
+        private OnCurrencyBonusStatusSignal onCurrencyBonusStatusSignal;
+
+        [Inject]
+        private CollectCurrencyBonusSignal collectCurrencyBonusSignal;
 
         private CurrencyBonusConfig config;
 

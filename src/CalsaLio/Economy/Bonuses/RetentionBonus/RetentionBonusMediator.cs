@@ -8,10 +8,17 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
 {
     public class RetentionBonusMediator : HButtonMediator<RetentionBonusButton>
     {
-        [Inject] private IRetentionBonusModel retentionBonus;
-        [Inject] private IEconomyModel economy;
-        [Inject] private RetentionBonusTimerUpdateSignal timerUpdateSignal;
-        [Inject] private RetentionBonusChangedSignal changedSignal;
+        [Inject]
+        private IRetentionBonusModel retentionBonus;
+
+        [Inject]
+        private IEconomyModel economy;
+
+        [Inject]
+        private RetentionBonusTimerUpdateSignal timerUpdateSignal;
+
+        [Inject]
+        private RetentionBonusChangedSignal changedSignal;
 
         public override void OnRegister()
         {

@@ -21,11 +21,20 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
         private const string CLAIMED_PREF = "CalsaLio.RetentionBonus.Claimed";
         private const string WAIT_END_PREF = "CalsaLio.RetentionBonus.WaitEnd";
 
-        [Inject] private IConfigService configService;
-        [Inject] private IEconomyModel economy;
-        [Inject] private RetentionBonusTimerUpdateSignal timerUpdateSignal;
-        [Inject] private RetentionBonusChangedSignal changedSignal;
-        [Inject] private RetentionBonusCollectedSignal collectedSignal;
+        [Inject]
+        private IConfigService configService;
+
+        [Inject]
+        private IEconomyModel economy;
+
+        [Inject]
+        private RetentionBonusTimerUpdateSignal timerUpdateSignal;
+
+        [Inject]
+        private RetentionBonusChangedSignal changedSignal;
+
+        [Inject]
+        private RetentionBonusCollectedSignal collectedSignal;
 
         private RetentionBonusConfig config;
         private Coroutine timer;

@@ -8,7 +8,8 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus.Commands
 {
     public class InitRetentionBonusCommand : HCommand
     {
-        [Inject] private IRetentionBonusModel retentionBonus;
+        [Inject]
+        private IRetentionBonusModel retentionBonus;
 
         public override void Execute() => retentionBonus.Init();
     }
