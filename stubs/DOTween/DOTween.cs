@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Linear, InBack, OutBack }
+    public enum Ease { InBack, OutBack }
 
     public abstract class Tween
     {

@@ -29,7 +29,6 @@ namespace strange.extensions.context.impl
         public static Context firstContext;
         private static readonly List<View> orphans = new List<View>();
 
-        public readonly MonoBehaviour contextView;
         public readonly IInjectionBinder injectionBinder;
         public readonly ICommandBinder commandBinder;
         public readonly IMediationBinder mediationBinder;
@@ -45,7 +44,6 @@ namespace strange.extensions.context.impl
                 firstContext = this;
             }
 
-            contextView = view;
             var injection = new InjectionBinder();
             injectionBinder = injection;
             commandBinder = new CommandBinder(injection);
@@ -64,12 +62,7 @@ namespace strange.extensions.context.impl
                 AdoptAll(orphans);
         }
 
-        public virtual Context Start()
-        {
-            mapBindings();
-            postBindings();
-            return this;
-        }
+        public abstract Context Start();
 
         protected virtual void mapBindings()
         {

@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine (Animator, legacy Animation): not the engine; they hold parameters and play state, nothing is animated.
+// Stand-in for the Unity engine (Animator, legacy Animation): not the engine; Animation holds play state, Animator keeps no parameters, nothing is animated.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+    public enum WrapMode { Loop = 2 }
 
     public class AnimationClip : Object
     {
@@ -44,8 +44,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-
         public static int StringToHash(string name)
         {
             unchecked
@@ -56,8 +54,8 @@ namespace UnityEngine
             }
         }
 
-        public void SetTrigger(int id) => parameters[id] = true;
-        public void SetBool(int id, bool value) => parameters[id] = value;
-        public void SetInteger(int id, int value) => parameters[id] = value;
+        public void SetTrigger(int id) { }
+        public void SetBool(int id, bool value) { }
+        public void SetInteger(int id, int value) { }
     }
 }

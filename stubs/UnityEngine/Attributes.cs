@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (inspector and serialization attributes): not the engine, just enough for the game's scripts to run.
+// Stand-in for the Unity engine (inspector and serialization attributes; the UnityEngine.Rendering enum ShadowCastingMode):
+// not the engine, just enough for the game's scripts to run.
 using System;
 
 namespace UnityEngine
@@ -11,14 +12,12 @@ namespace UnityEngine
 
     public sealed class RangeAttribute : PropertyAttribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
 
     public class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -45,8 +44,7 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public string oldName { get; }
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
+        public FormerlySerializedAsAttribute(string oldName) { }
     }
 }
 

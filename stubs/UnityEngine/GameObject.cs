@@ -14,8 +14,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         // Made in the scene being built, else the active scene.
         public GameObject(string name, params Type[] components) : this(name, typeof(Transform), SceneManager.Target)
         {

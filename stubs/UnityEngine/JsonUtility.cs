@@ -15,13 +15,11 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
             var stream = new MemoryStream();
-            using (var writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint })) WriteObject(writer, obj);
+            using (var writer = new Utf8JsonWriter(stream)) WriteObject(writer, obj);
             return Encoding.UTF8.GetString(stream.ToArray());
         }
 

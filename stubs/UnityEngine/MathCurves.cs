@@ -51,14 +51,12 @@ namespace UnityEngine
     {
         public Color color;
         public float time;
-        public GradientColorKey(Color color, float time) { this.color = color; this.time = time; }
     }
 
     [Serializable]
     public struct GradientAlphaKey
     {
         public float alpha, time;
-        public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
     }
 
     [Serializable]

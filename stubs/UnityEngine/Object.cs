@@ -27,7 +27,6 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, true);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
@@ -58,7 +57,6 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             if (parent == null) root.sceneRef = SceneManager.Target;
             root.transform.Attach(parent);
-            if (worldPositionStays) root.transform.position = source.transform.position;
             Engine.Refresh(root);
             return (T)map[original];
         }

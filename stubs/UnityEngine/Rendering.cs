@@ -39,13 +39,12 @@ namespace UnityEngine
         float rateOverTimeMultiplier = 1f, rateOverDistanceMultiplier = 1f;
         Vector3 shapeScale = Vector3.one;
 
-        public bool isPlaying { get; private set; }
         public MainModule main => new MainModule(this);
         public EmissionModule emission => new EmissionModule(this);
         public ShapeModule shape => new ShapeModule(this);
 
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
         public void Clear() { } // no live particles are kept
 
         public struct MinMaxGradient
@@ -57,7 +56,6 @@ namespace UnityEngine
         public struct MinMaxCurve
         {
             public float constant;
-            public MinMaxCurve(float constant) { this.constant = constant; }
         }
 
         // The modules write through to their system, as in the engine.

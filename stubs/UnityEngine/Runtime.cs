@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     // Pointer events from Host count for the next frame only (down/up), or while held.
     public static class Input
@@ -78,7 +78,6 @@ namespace UnityEngine
         public static void LogError(object message) => Write("Error", "Error: ", message);
         public static void LogException(Exception exception) => Write("Exception", "Exception: ", exception);
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogWarningFormat(Object context, string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 

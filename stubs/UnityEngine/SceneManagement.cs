@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.SceneManagement): not the engine; a scene's contents come from a builder
-// that the host registers by name (Host.RegisterScene). Loading and unloading happen at once.
+// Stand-in for the Unity engine (UnityEngine.SceneManagement and the AsyncOperation it returns): not the engine; a
+// scene's contents come from a builder that the host registers by name (Host.RegisterScene). Loading and unloading happen at once.
 using System;
 using System.Collections.Generic;
 

@@ -69,14 +69,7 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current { get; set; }
-
-        void OnEnable() => current = this;
-
-        void OnDisable()
-        {
-            if (current == this) current = null;
-        }
+        public static EventSystem current { get; }
 
         // No UI element is hit-tested in this stand-in, so nothing ever lies under a tap.
         public void RaycastAll(PointerEventData eventData, System.Collections.Generic.List<RaycastResult> raycastResults) { }
