@@ -21,8 +21,6 @@ namespace CalsaLio.Utils{
 
 		public static void StopCoroutine(Coroutine coroutine) => Host.StopCoroutine(coroutine);
 
-		public static void StopAllCoroutines() => Host.StopAllCoroutines();
-
 		class CoroutineHost : MonoBehaviour{
 		}
 	}
