@@ -126,18 +126,17 @@ namespace Orbia.Tests
         [Fact]
         public void AdsNotWatchedToTheEnd_SkipNoGalaxy_ContinueNoGame_GiveNoBonus()
         {
-            const string result = "skipped";
             using (var game = new Game(() =>
             {
                 PlayerPrefs.SetInt("CalsaLio.Statistics.GamesPlayed", 1);
                 PlayerPrefs.SetString("CalsaLio.Save.Orbia.GameController+SaveGame", "{\"LifetimeGalaxies\":1}");
             }))
             {
-                game.Run("ad " + result, "click SkipGalaxiesButton", "wait 0.1");
+                game.Run("ad skipped", "click SkipGalaxiesButton", "wait 0.1");
                 Assert.Contains(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.text == "广告播放失败");
                 Assert.False(GameController.Ref.IsGameStarted);
 
-                game.Run("ad finished").Run(Game.LongLoss).Run("ad " + result, "click ContinueButton", "wait 1.5");
+                game.Run("ad finished").Run(Game.LongLoss).Run("ad skipped", "click ContinueButton", "wait 1.5");
                 Assert.True(GameController.Ref.IsLost);
                 Assert.Equal(2, Game.Get<ILifetimeStatistics>().GamesPlayed);
 
