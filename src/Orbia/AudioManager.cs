@@ -69,6 +69,7 @@ namespace Orbia
                 if (soundSetting.IsRandom)
                 {
                     indexRandomizer.max = soundSetting.Clips.Length;
+                    index = soundSetting.LastIndex;
                     while (soundSetting.LastIndex == index)
                     {
                         index = indexRandomizer.GetRandomValue();

@@ -123,6 +123,7 @@ namespace Orbia
             }
 
             collider.enabled = true;
+            IsKilled = false;
             CatchedTransform.localScale = initialScale;
             foreach (var s in scalingBehaviours)
             {

@@ -28,6 +28,7 @@ namespace Orbia
         private int bestScore;
         private int planetsFinished;
         private int galaxiesFinished;
+        private int galaxiesCounted;
         private int scoreGathered;
         private bool isBestScoreBeaten;
         private bool isAverageBeaten;
@@ -247,7 +248,8 @@ namespace Orbia
         {
             try
             {
-                saveGame.LifetimeGalaxies += galaxiesFinished;
+                saveGame.LifetimeGalaxies += galaxiesFinished - galaxiesCounted;
+                galaxiesCounted = galaxiesFinished;
                 saveGame.LifetimePlanets += planetsFinished;
                 saveGame.LifetimeScore += scoreGathered;
                 HApi.Gameplay.SetCustomSave(saveGame);
@@ -353,7 +355,7 @@ namespace Orbia
 
         private void ContinueGame()
         {
-            galaxiesFinished = planetsFinished = scoreGathered = 0;
+            planetsFinished = scoreGathered = 0;
             IsLost = false;
             GameContinued();
 
@@ -593,6 +595,10 @@ namespace Orbia
                 if (IsTouchUp)
                 {
                     OnTouchEnd();
+                    isTouchActive = false;
+                }
+                else if (Input.GetMouseButtonUp(0))
+                {
                     isTouchActive = false;
                 }
             }

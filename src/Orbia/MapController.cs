@@ -288,6 +288,9 @@ namespace Orbia
 				if (i >= orbs.Length)
 					break;
 
+				if (orbs[i] == null)
+					continue;
+
 				foreach (var orbit in orbs[i])
 				{
 					yield return orbit;

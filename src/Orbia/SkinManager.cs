@@ -28,7 +28,7 @@ namespace Orbia
             }
         }
 
-        private void OnDisable()
+        private void OnDestroy()
         {
             if (GameController.Ref)
             {

@@ -116,6 +116,13 @@ namespace Orbia.Tests
                 Assert.Equal(1, bounces);
                 Assert.Equal(0, Player.Ref.ShieldCount);
                 Assert.False(GameController.Ref.IsLost);
+
+                // An enemy killed while it is inactive can be killed again once it is back from the pool.
+                var enemy = Game.Find<Enemy>();
+                enemy.gameObject.SetActive(false);
+                enemy.ForceKill();
+                enemy.gameObject.SetActive(true);
+                Assert.False(enemy.IsKilled);
             }
         }
 
@@ -141,7 +148,7 @@ namespace Orbia.Tests
         {
             using (var game = new Game())
             {
-                game.Run(Game.LongLoss);
+                game.Run(ToCheckpoint).Run("wait 0.4", "tap", "wait 0.45", "tap", "wait 1.5");
                 Assert.NotNull(Game.Find<ContinueButton>());
 
                 game.Run("click ContinueButton", "wait 0.5");
@@ -150,6 +157,16 @@ namespace Orbia.Tests
                 Assert.Equal(1, Player.Ref.ShieldCount);
                 Assert.Null(Game.Find<ContinueButton>());
                 Assert.Equal(0, Game.Get<ILifetimeStatistics>().GamesPlayed);
+
+                // Galaxy 1, counted at the first loss, is not counted again at the second one, in galaxy 3.
+                game.Run("dev Toggle godmode");
+                for (int taps = 0; taps < 20 && MapController.Ref.CurrentSlot.GalaxyIndex < 2; taps++)
+                    game.Run("tap", "wait 0.5");
+                game.Run("dev Toggle godmode");
+                for (int taps = 0; taps < 40 && !GameController.Ref.IsLost; taps++)
+                    game.Run("tap", "wait 0.3");
+                game.Run("wait 2");
+                Assert.Contains("\"LifetimeGalaxies\":3,", PlayerPrefs.GetString(SAVE_GAME));
             }
         }
 
@@ -324,6 +341,11 @@ namespace Orbia.Tests
                 Assert.Equal(10, HApi.Economy.GetSoftCurrency());
                 Assert.NotNull(Game.Find<SpriteRenderer>("neon"));
                 Assert.Null(Game.Find<SpriteRenderer>("classic"));
+
+                // After a death and a continue, the skin still follows the activated item.
+                game.Run(Game.LongLoss).Run("click ContinueButton", "wait 0.5", "click Skin classic", "click Skin classic");
+                Assert.NotNull(Game.Find<SpriteRenderer>("classic"));
+                Assert.Null(Game.Find<SpriteRenderer>("neon"));
             }
         }
 

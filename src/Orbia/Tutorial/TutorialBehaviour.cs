@@ -42,7 +42,7 @@ namespace Orbia.Tutorial
 
         void ResetGraphicAlpha()
         {
-            tutorialComponents.ForEach(graphics => { graphics.color += new Color(0, 0, 0, 1); });
+            tutorialComponents.ForEach(graphics => { graphics.color = new Color(graphics.color.r, graphics.color.g, graphics.color.b, 1); });
         }
 
         void Show()
