@@ -68,7 +68,7 @@ namespace Orbia
             {
                 if (soundSetting.IsRandom)
                 {
-                    indexRandomizer.max = soundSetting.Clips.Length;
+                    indexRandomizer.max = soundSetting.Clips.Length - 1;
                     index = soundSetting.LastIndex;
                     while (soundSetting.LastIndex == index)
                     {
