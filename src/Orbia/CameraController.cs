@@ -27,7 +27,7 @@ namespace Orbia
         private Transform bgTransform;
         private Transform starsContainer;
         private ParticleSystem starsOriginal;
-        private readonly Queue<Transform> starsParalax = new Queue<Transform>();
+        private readonly Queue<Transform> starsParallax = new Queue<Transform>();
         private new Camera camera;
         private Vector3 velocity;
 
@@ -71,7 +71,7 @@ namespace Orbia
             starsContainer = starsOriginal.transform.parent;
 
             starsSize = starsOriginal.shape.scale.y * starsOriginal.transform.lossyScale.y;
-            starsParalax.Enqueue(starsOriginal.transform);
+            starsParallax.Enqueue(starsOriginal.transform);
             CreateStarsCopy(Vector3.up * starsSize);
             CreateStarsCopy(Vector3.up * 2 * starsSize);
         }
@@ -86,7 +86,7 @@ namespace Orbia
         {
             var position = starsOriginal.transform.position + offset;
             var p = Instantiate(starsOriginal, position, Quaternion.identity, starsContainer).transform;
-            starsParalax.Enqueue(p);
+            starsParallax.Enqueue(p);
             return p;
         }
 
@@ -120,7 +120,7 @@ namespace Orbia
                 bgTransform.localPosition += Vector3.up * bgSize.y;
             }
 
-            if (starsParalax.Peek().position.y - catchedTransform.position.y < -starsSize * 1.5f)
+            if (starsParallax.Peek().position.y - catchedTransform.position.y < -starsSize * 1.5f)
             {
                 SwapStars();
             }
@@ -140,9 +140,9 @@ namespace Orbia
 
         private void SwapStars()
         {
-            var l = starsParalax.Dequeue();
+            var l = starsParallax.Dequeue();
             l.localPosition += Vector3.up * starsSize * 3;
-            starsParalax.Enqueue(l);
+            starsParallax.Enqueue(l);
         }
 
         private GalaxiesVisuals.GalaxyLook GetGalaxyLook()

@@ -192,7 +192,7 @@ namespace Orbia
 				var orbitPrefabs = ChoosePathPrefabs(smallOrbits, galaxyIndex, allSmallOrbits, includeEarlier);
 
 				TryConcatCustomFolder(ref orbitPrefabs, config.CustomFolder, false);
-				CreateOrit(slot, orbitPrefabs, randomOrbit);
+				CreateOrbit(slot, orbitPrefabs, randomOrbit);
 
 
 				if (isBigOrbit)
@@ -200,7 +200,7 @@ namespace Orbia
 					orbitPrefabs = ChoosePathPrefabs(bigOrbits, galaxyIndex, allBigOrbits, includeEarlier);
 
 					TryConcatCustomFolder(ref orbitPrefabs, config.CustomFolder, true);
-					CreateOrit(slot, orbitPrefabs, true);
+					CreateOrbit(slot, orbitPrefabs, true);
 				}
 				else
 				{
@@ -313,7 +313,7 @@ namespace Orbia
 
 
 
-		private static Orbit CreateOrit(Slot slot, OrbitPath[] orbitPrefabs, bool randomOrbit)
+		private static Orbit CreateOrbit(Slot slot, OrbitPath[] orbitPrefabs, bool randomOrbit)
 		{
 			var prefab = !randomOrbit ? orbitPrefabs[(slot.PlanetIndex - 1) % orbitPrefabs.Length] : orbitPrefabs.GetRandomElement();
 			return slot.CreateOrbit(prefab);

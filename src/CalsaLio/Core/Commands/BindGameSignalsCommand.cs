@@ -58,7 +58,7 @@ namespace CalsaLio.Core.Commands
 			commandBinder.Bind<GameEndSignal>()
 				.To<UpdateBestScoreCommand>()
 				.To<UpdateGamesPlayedCommand>()
-				.To<RefreshCurrencyBonusStatusCommad>();
+				.To<RefreshCurrencyBonusStatusCommand>();
 
 			// Restart
 

@@ -5,7 +5,7 @@ using CalsaLio.Strange;
 
 namespace CalsaLio.Economy.Bonuses.Currency.Commands
 {
-	public class RefreshCurrencyBonusStatusCommad : HCommand
+	public class RefreshCurrencyBonusStatusCommand : HCommand
 	{
 		[Inject]
 		private ICurrencyBonusModel currencyBonus;
