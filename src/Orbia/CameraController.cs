@@ -140,9 +140,9 @@ namespace Orbia
 
         private void SwapStars()
         {
-            var l = starsParallax.Dequeue();
-            l.localPosition += Vector3.up * starsSize * 3;
-            starsParallax.Enqueue(l);
+            var stars = starsParallax.Dequeue();
+            stars.localPosition += Vector3.up * starsSize * 3;
+            starsParallax.Enqueue(stars);
         }
 
         private GalaxiesVisuals.GalaxyLook GetGalaxyLook()

@@ -27,13 +27,13 @@ namespace Orbia
         private T GetOrCreate<T>(T prefab)
             where T : Object
         {
-            if (!this.objects.TryGetValue(prefab, out var o1))
+            if (!objects.TryGetValue(prefab, out var instance))
             {
-                o1 = Instantiate(prefab, transform);
-                this.objects.Add(prefab, o1);
+                instance = Instantiate(prefab, transform);
+                objects.Add(prefab, instance);
             }
 
-            return o1 as T;
+            return instance as T;
         }
 
         private void Update()

@@ -34,7 +34,7 @@ namespace Orbia
         private bool isAverageBeaten;
         private SaveGame saveGame;
         private TutorialBehaviour tutorialBehaviour;
-        private int MoreTenScoreTimes;
+        private int lossesOverTenScore;
 
 
         public static GameController Ref { get; private set; }
@@ -110,7 +110,7 @@ namespace Orbia
         {
             if (currentScore > 10)
             {
-                MoreTenScoreTimes++;
+                lossesOverTenScore++;
             }
 
             IsLost = true;
@@ -122,7 +122,7 @@ namespace Orbia
 
         public void PlayInterstitialAd()
         {
-            if (MoreTenScoreTimes % 2 == 0)
+            if (lossesOverTenScore % 2 == 0)
             {
                 SdkMgr.instance.ShowAd(AdType.Interstitial, string.Empty);
             }

@@ -448,7 +448,7 @@ namespace Orbia
             goal = null;
             MapController.MoveSlots();
 
-            int scoreMultiplier = CurrentSlot.ScoreGain * ScoreMultiplier;
+            int scoreGain = CurrentSlot.ScoreGain * ScoreMultiplier;
 
             if (WasClose)
             {
@@ -465,7 +465,7 @@ namespace Orbia
                 GameController.PlanetReached();
             }
 
-            GameController.IncrementScore(scoreMultiplier);
+            GameController.IncrementScore(scoreGain);
             ReachedPlanet();
 
             if (GameController.IsSkippingLevels)
