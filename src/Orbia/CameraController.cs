@@ -104,8 +104,7 @@ namespace Orbia
             var deltaCamera = Mathf.Abs(cameraPos.y - catchedTransform.position.y);
 
             catchedTransform.position = cameraPos;
-            var cam = _parallaxScrolling;
-            var delta = cam * Time.deltaTime + deltaCamera * _cameraScrollingMultiplier;
+            var delta = _parallaxScrolling * Time.deltaTime + deltaCamera * _cameraScrollingMultiplier;
             var moveVector = Vector3.up * delta;
             bgTransform.localPosition += moveVector;
             starsContainer.localPosition += moveVector;

@@ -259,7 +259,7 @@ namespace Orbia
 				return false;
 
 			var orbit = slot.CreateOrbit(letterOrbits.GetRandomElement());
-			orbit.AddEnemy(letterObject.GetComponent(typeof(Enemy)) as Enemy);
+			orbit.AddEnemy(letterObject.GetComponent<Enemy>());
 
 			return true;
 		}

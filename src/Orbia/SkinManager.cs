@@ -38,7 +38,7 @@ namespace Orbia
 
         private void OnCustomizationItemChanged(CustomizationID id)
         {
-            if (id.categoryID.Equals("skins"))
+            if (id.categoryID.Equals(GameController.SKINS_CATEGORY))
             {
                 SetSkin(id.itemID);
             }

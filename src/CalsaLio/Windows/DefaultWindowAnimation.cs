@@ -6,8 +6,7 @@ namespace CalsaLio.Windows{
         private float OffscreenPosition{
             get
             {
-                Vector2 offsetByMe = parentRectTransform.sizeDelta;
-                return (offsetByMe.y + rectTransform.sizeDelta.y) / 2;
+                return (parentRectTransform.sizeDelta.y + rectTransform.sizeDelta.y) / 2;
             }
         }
 

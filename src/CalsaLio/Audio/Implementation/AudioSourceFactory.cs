@@ -33,9 +33,7 @@ namespace CalsaLio.Audio.Implementation
 					return mixerConfig;
 				}
 
-				AudioMixerConfig config = Resources.Load<AudioMixerConfig>(nameof(AudioMixerConfig));
-				mixerConfig = config;
-				return config;
+				return mixerConfig = Resources.Load<AudioMixerConfig>(nameof(AudioMixerConfig));
 			}
 		}
 		
